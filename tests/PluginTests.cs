@@ -41,19 +41,21 @@ namespace selvolin.tests
         }
 
         /// <summary>
-        /// Runs the entry on a folder; the first window it opens is handed to <paramref name="answer"/>, and its title returned.
+        /// Runs the entry on a folder; the windows it opens are handed to <paramref name="answers"/> in turn, and the last one's title returned.
         /// </summary>
-        static string Run(string menuDisplayText, string folder, Action<Form> answer)
+        static string Run(string menuDisplayText, string folder, params Action<Form>[] answers)
         {
             string title = null;
+            Form answered = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != answered);
+                if (form == null || answers.Length == 0) return;
                 title = form.Text;
-                answer(form);
+                answered = form;
+                answers[0](form);
+                answers = answers.Skip(1).ToArray();
             };
             timer.Start();
             Plugins.Single(p => p.MenuDisplayText == menuDisplayText).Command(folder);
@@ -104,6 +106,19 @@ namespace selvolin.tests
             var lines = File.ReadAllLines(Path.Combine(folder, "Comp", "Comp.sln"));
             Assert.Equal("Microsoft Visual Studio Solution File, Format Version 11.00", lines[1]);
             Assert.Equal("# Visual Studio 2010", lines[2]);
+        }
+
+        [Fact]
+        public void NewComponentKeepsExistingSolution()
+        {
+            var solution = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "Comp")).FullName, "Comp.sln");
+            File.WriteAllText(solution, "Project");
+            Assert.Equal("selvolin NewSolution plugin", Run("New Component (2010)", folder, f =>
+            {
+                f.Controls.OfType<TextBox>().Single().Text = "Comp";
+                f.AcceptButton.PerformClick();
+            }, f => f.Close()));
+            Assert.Equal("Project", File.ReadAllText(solution));
         }
 
         [Fact]

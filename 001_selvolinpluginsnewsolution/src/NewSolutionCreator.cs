@@ -25,6 +25,11 @@ namespace selvolin.plugins.newsolution
         {
             var subFolderName = GetSubfolderName(dicionary, componentName);
             var pathFile = Path.Combine(subFolderName, string.Format("{0}.sln", componentName));
+            if (File.Exists(pathFile))
+            {
+                MessageBox.Show(string.Format("{0}\nalready exists.", pathFile), "selvolin NewSolution plugin", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             using (var w = new StreamWriter(File.Open(pathFile, FileMode.Create), new UTF8Encoding(true)))
             {
                 w.WriteLine();
