@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -47,15 +48,16 @@ namespace selvolin.tests
         {
             string title = null;
             Form answered = null;
+            var pending = new Queue<Action<Form>>(answers);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != answered);
-                if (form == null || answers.Length == 0) return;
+                if (form == null) return;
                 title = form.Text;
                 answered = form;
-                answers[0](form);
-                answers = answers.Skip(1).ToArray();
+                pending.Dequeue()(form);
+                if (pending.Count == 0) timer.Stop();
             };
             timer.Start();
             Plugins.Single(p => p.MenuDisplayText == menuDisplayText).Command(folder);
