@@ -47,15 +47,13 @@ namespace selvolin.tests
         static string Run(string menuDisplayText, string folder, params Action<Form>[] answers)
         {
             string title = null;
-            Form answered = null;
             var pending = new Queue<Action<Form>>(answers);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != answered);
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
                 if (form == null) return;
                 title = form.Text;
-                answered = form;
                 pending.Dequeue()(form);
                 if (pending.Count == 0) timer.Stop();
             };
